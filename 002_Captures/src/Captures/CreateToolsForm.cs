@@ -12,7 +12,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
-using ResizeControl;
 
 // ReSharper disable once CheckNamespace
 namespace Captures

@@ -93,6 +93,15 @@ namespace Microsoft.Office.Interop.Outlook
     }
     
     /// <summary>
+    /// The attachment that Attachments.Add returns; no member of it is called.
+    /// </summary>
+    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
+    [System.Runtime.InteropServices.ComImport()]
+    [System.Runtime.InteropServices.Guid("00063007-0000-0000-C000-000000000046")]
+    public interface Attachment {
+    }
+    
+    /// <summary>
     /// Values are passed to Outlook unchanged, so they must equal Outlook's own constants, and
     /// olMailItem (0) is the kind used for new messages.
     /// </summary>
