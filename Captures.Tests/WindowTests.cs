@@ -55,7 +55,8 @@ namespace Captures.Tests
         [Fact]
         public void ClickCropsTheWindowUnderThePointer()
         {
-            WhenOverlayShows("mousemove 150 150", "mousemove 200 200", "click 1");
+            // Esc after the click ends the dialog even when the click was lost, so the test fails.
+            WhenOverlayShows("mousemove 150 150", "mousemove 200 200", "click 1", "key Escape");
             using (Image image = GetOneWindow.GetWindowImage())
             {
                 // xclock's window with its one-pixel border.

@@ -16,6 +16,8 @@ typedef struct { int left, top, right, bottom; } RECT;
 #define WS_EX_TRANSPARENT 0x20
 #define MAX_STYLES 256
 
+typedef struct { unsigned int version; void *callback; int suppress_thread, suppress_codecs; } StartupInput;
+extern int GdiplusStartup(uintptr_t *token, const StartupInput *input, void *output);
 extern int GdipCreateFromXDrawable_linux(Drawable d, Display *dpy, void **graphics);
 extern int GdipDeleteGraphics(void *graphics);
 
@@ -181,9 +183,15 @@ int SetWindowLong(void *hWnd, int index, int value)
 /* A libgdiplus graphics on the window, which Graphics.FromHdc takes as a device context. */
 void *GetWindowDC(void *hWnd)
 {
+    static const StartupInput input = { 1, 0, 0, 0 };
+    static int started;
+    static uintptr_t token;
     void *graphics = 0;
     if (!begin())
         return 0;
+    /* GDI+ makes no graphics before it is started, which System.Drawing may not have done yet. */
+    if (!started)
+        started = GdiplusStartup(&token, &input, 0) == 0;
     if (GdipCreateFromXDrawable_linux((Drawable)(uintptr_t)hWnd, dpy, &graphics) != 0)
         graphics = 0;
     return end() ? graphics : 0;
