@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using GoTransferConsoleInvoker;
 
 namespace Captures
