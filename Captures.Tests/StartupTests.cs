@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Xml;
 using Captures.Properties;
@@ -62,9 +63,6 @@ namespace Captures.Tests
             File.Delete(old);
         }
 
-        /// <summary>
-        /// Needs the advert service stand-in started as .ci/run starts it.
-        /// </summary>
         [Fact]
         public void AdvertIsStoredAndTheServicesUserIdWrittenBack()
         {
@@ -73,7 +71,22 @@ namespace Captures.Tests
             File.WriteAllText(GlobalVariables.RegInfoFile, "<root><regInfo><UserId>111-222-333</UserId></regInfo></root>");
             Settings.Default.AdvertTitle = "";
 
-            GlobalVariables.GetThreadStarted();
+            ProcessStartInfo service = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "..", "..", "..", "..", "stubs", "AdvertService", "bin", "Debug", "net48", "AdvertService.exe"),
+                "\"Try the Pro edition\" http://localhost/pro \"Pro adds cloud sharing & more.\" 555-666-777")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process advert = Process.Start(service))
+            {
+                try
+                {
+                    advert.StandardOutput.ReadLine();
+                    GlobalVariables.GetThreadStarted();
+                }
+                finally
+                {
+                    advert.Kill();
+                }
+            }
 
             Assert.Equal("Try the Pro edition", Settings.Default.AdvertTitle);
             Assert.Equal("http://localhost/pro", Settings.Default.AdvertURL);
