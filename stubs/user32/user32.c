@@ -79,15 +79,17 @@ static Window parent_of(Window w)
     return parent == root ? 0 : parent;
 }
 
-/* True when w or one of its descendants was made WS_EX_TRANSPARENT. */
+/* True when w or one of its descendants was made WS_EX_TRANSPARENT. A style kept for a window
+   that has since been destroyed is no error of the call. */
 static int transparent(Window w)
 {
-    for (int i = 0; i < style_count; i++)
+    int result = 0, was_failed = failed;
+    for (int i = 0; i < style_count && !result; i++)
         if (styles[i].style & WS_EX_TRANSPARENT)
-            for (Window m = styles[i].w; m; m = parent_of(m))
-                if (m == w)
-                    return 1;
-    return 0;
+            for (Window m = styles[i].w; m && !result; m = parent_of(m))
+                result = m == w;
+    failed = was_failed;
+    return result;
 }
 
 /* The topmost viewable child of w holding (x, y), in w's coordinates, or 0. */
