@@ -5,6 +5,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -107,8 +109,42 @@ namespace Captures.Tests
             File.Copy(GlobalVariables.UserToolsFile, GlobalVariables.AdminToolsFile);
             Assert.Equal("marker00", Assert.Single(Utilities.LoadHighlightList(true)).Id);
 
+            Utilities.SaveWriteTextList(new List<WriteText> { new WriteText { Font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold) } });
+            Assert.Equal(FontStyle.Bold, Assert.Single(Utilities.LoadWriteTextList()).Font.Style);
+
             File.WriteAllText(GlobalVariables.UserToolsFile, "<Tools />");
             Assert.Null(Utilities.LoadWriteTextList());
+        }
+
+        [Serializable]
+        public class Foreign
+        {
+            public static bool Made;
+
+            [OnDeserialized]
+            void Deserialized(StreamingContext context)
+            {
+                Made = true;
+            }
+        }
+
+        [Fact]
+        public void ListsHoldingAnotherTypeAreRefusedBeforeItIsMade()
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, new Foreign());
+                string node = Convert.ToBase64String(stream.ToArray());
+                File.WriteAllText(GlobalVariables.UserToolsFile, "<Tools><CustomTools>" +
+                    string.Concat(new[] { "HighlightList", "DrawboxList", "DrawLineList", "WriteTextList", "WriteTextWithLineList" }
+                        .Select(list => "<" + list + ">" + node + "</" + list + ">")) + "</CustomTools></Tools>");
+            }
+            Assert.Throws<SerializationException>(() => Utilities.LoadHighlightList());
+            Assert.Throws<SerializationException>(() => Utilities.LoadDrawBoxList());
+            Assert.Throws<SerializationException>(() => Utilities.LoadDrawLineList());
+            Assert.Throws<SerializationException>(() => Utilities.LoadWriteTextList());
+            Assert.Throws<SerializationException>(() => Utilities.LoadWriteTextWithLineList());
+            Assert.False(Foreign.Made);
         }
 
         [Fact]

@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Collections.Generic;
 
@@ -102,7 +106,7 @@ namespace Captures
                     return null;
 
                 // Deserialize and return
-                BinaryFormatter bfmt = new BinaryFormatter();
+                BinaryFormatter bfmt = new BinaryFormatter { Binder = new ToolsBinder() };
                 return (List<Highlight>)bfmt.Deserialize(destStream);
             }
         }
@@ -183,7 +187,7 @@ namespace Captures
                     return null;
 
                 // Deserialize and return
-                BinaryFormatter bfmt = new BinaryFormatter();
+                BinaryFormatter bfmt = new BinaryFormatter { Binder = new ToolsBinder() };
                 return (List<Box>)bfmt.Deserialize(destStream);
             }
         }
@@ -262,7 +266,7 @@ namespace Captures
                     return null;
 
                 // Deserialize and return
-                BinaryFormatter bfmt = new BinaryFormatter();
+                BinaryFormatter bfmt = new BinaryFormatter { Binder = new ToolsBinder() };
                 return (List<DrawLine>)bfmt.Deserialize(destStream);
             }
         }
@@ -340,7 +344,7 @@ namespace Captures
                     return null;
 
                 // Deserialize and return
-                BinaryFormatter bfmt = new BinaryFormatter();
+                BinaryFormatter bfmt = new BinaryFormatter { Binder = new ToolsBinder() };
                 return (List<WriteText>)bfmt.Deserialize(destStream);
             }
         }
@@ -418,7 +422,7 @@ namespace Captures
                     return null;
 
                 // Deserialize and return
-                BinaryFormatter bfmt = new BinaryFormatter();
+                BinaryFormatter bfmt = new BinaryFormatter { Binder = new ToolsBinder() };
                 return (List<WriteTextWithLine>)bfmt.Deserialize(destStream);
             }
         }
@@ -448,6 +452,38 @@ namespace Captures
 
             // Save it
             xmlDoc.Save(GlobalVariables.UserToolsFile);
+        }
+
+        /// <summary>
+        /// Lets the tools lists be read back as the types they were saved with and no other: any
+        /// other type named in a tools file stops the load before an object of it is made. The
+        /// assembly versions are left out of the comparison, as the formatter's default binding
+        /// leaves them out.
+        /// </summary>
+        private sealed class ToolsBinder : SerializationBinder
+        {
+            private static readonly Type[] ToolTypes =
+            {
+                typeof(List<Highlight>), typeof(List<Box>), typeof(List<DrawLine>), typeof(List<WriteText>),
+                typeof(List<WriteTextWithLine>), typeof(Highlight), typeof(Box), typeof(DrawLine), typeof(WriteText),
+                typeof(WriteTextWithLine), typeof(Color), typeof(Font), typeof(FontStyle), typeof(GraphicsUnit),
+                typeof(LineCap)
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (Type type in ToolTypes)
+                {
+                    if (WithoutVersions(type.FullName) == WithoutVersions(typeName))
+                        return type;
+                }
+                throw new SerializationException("A tools file may not hold " + typeName);
+            }
+
+            private static string WithoutVersions(string typeName)
+            {
+                return Regex.Replace(typeName, @", Version=[^\]]*", "");
+            }
         }
     }
 
