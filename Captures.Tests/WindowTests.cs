@@ -39,9 +39,9 @@ namespace Captures.Tests
         /// <summary>
         /// Once the overlay shows, runs the xdotool commands one after another.
         /// </summary>
-        static void WhenOverlayShows(params string[] commands)
+        static Task WhenOverlayShows(params string[] commands)
         {
-            Task.Run(() =>
+            return Task.Run(() =>
             {
                 WaitFor(() => Application.OpenForms.OfType<GetOneWindow>().Any(f => f.Visible));
                 foreach (string command in commands)
@@ -55,14 +55,19 @@ namespace Captures.Tests
         [Fact]
         public void ClickCropsTheWindowUnderThePointer()
         {
-            // Esc after the click ends the dialog even when the click was lost, so the test fails.
-            WhenOverlayShows("mousemove 150 150", "mousemove 200 200", "click 1", "key Escape");
-            using (Image image = GetOneWindow.GetWindowImage())
+            // A second dialog picks the same window again.
+            for (int dialog = 0; dialog < 2; dialog++)
             {
-                // xclock's window with its one-pixel border.
-                Assert.Equal(new Size(302, 202), image.Size);
+                // Esc after the click ends the dialog even when the click was lost, so the test fails.
+                Task pointer = WhenOverlayShows("mousemove 150 150", "mousemove 200 200", "click 1", "key Escape");
+                using (Image image = GetOneWindow.GetWindowImage())
+                {
+                    // xclock's window with its one-pixel border.
+                    Assert.Equal(new Size(302, 202), image.Size);
+                }
+                Assert.Equal(new Point(100, 100), GlobalVariables.FormLocation);
+                pointer.Wait();
             }
-            Assert.Equal(new Point(100, 100), GlobalVariables.FormLocation);
         }
 
         [Fact]

@@ -19,13 +19,14 @@ namespace Captures
     public class GetOneWindow : Form
     {
         /// <summary>
-        /// Static, so the last selected handle carries over between dialogs; each mouse move
-        /// compares the window under the pointer against it to skip repeated work.
+        /// Each dialog starts with no window selected; each mouse move compares the window under
+        /// the pointer against it to skip repeated work.
         /// </summary>
-        private static IntPtr _hParentWindow;
+        private IntPtr _hParentWindow;
         /// <summary>
-        /// Rectangle of the selected window, used both as the source area in the frozen screenshot
-        /// and as the area painted on the form, so both must share one origin.
+        /// Rectangle of the selected window in the form's coordinates, used both as the source area
+        /// in the frozen screenshot and as the area painted on the form, so both must share one
+        /// origin.
         /// </summary>
         private Rectangle _rcSelect;
         /// <summary>
@@ -126,7 +127,7 @@ namespace Captures
             {
                 using (var g = Graphics.FromImage(screenShot))
                 {
-                    g.CopyFromScreen(0, 0, 0, 0, screenShot.Size);
+                    g.CopyFromScreen(SystemInformation.VirtualScreen.Left, SystemInformation.VirtualScreen.Top, 0, 0, screenShot.Size);
                 }
 
                 // The form is disposed before the screenshot it uses as background, because its
@@ -161,7 +162,7 @@ namespace Captures
                     {
                         g.DrawImage(BackgroundImage, new Rectangle(0, 0, Image.Width, Image.Height), _rcSelect,
                             GraphicsUnit.Pixel);
-                        GlobalVariables.FormLocation = _rcSelect.Location;
+                        GlobalVariables.FormLocation = PointToScreen(_rcSelect.Location);
                     }
                 }
             }
@@ -207,7 +208,7 @@ namespace Captures
                 }
                 EnableWindow(_hParentWindow, true);
                 _hParentWindow = hPWnd;
-                _rcSelect = WindowHelper.GetWindowRectangle(_hParentWindow);
+                _rcSelect = RectangleToClient(WindowHelper.GetWindowRectangle(_hParentWindow));
                 EnableWindow(_hParentWindow, false);
             }
             Invalidate();
