@@ -64,6 +64,16 @@ namespace Captures.Tests
         }
 
         [Fact]
+        public void CorporateEditionTakesTheRegistrationFileBesideTheExecutable()
+        {
+            GlobalVariables.AppExecutablePath = folder;
+            File.WriteAllText(Path.Combine(folder, "goSCReginfo.xml"), "<root />");
+            GlobalVariables.Edition = "Corporate";
+            Assert.Equal(Path.Combine(folder, "goSCReginfo.xml"), GlobalVariables.RegInfoFile);
+            Assert.True(GlobalVariables.IsRegAsAdmin);
+        }
+
+        [Fact]
         public void AdvertIsStoredAndTheServicesUserIdWrittenBack()
         {
             GlobalVariables.UserId = null;

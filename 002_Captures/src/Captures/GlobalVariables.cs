@@ -39,7 +39,17 @@ namespace Captures
         public static string Edition
         {
             get { return _edittion; }
-            set { _edittion = value; }
+            set
+            {
+                _edittion = value;
+                // The static constructor has run before any caller can set the edition, so the
+                // corporate edition's registration file beside the executable is chosen here.
+                if (value == "Corporate" && File.Exists(Path.Combine(AppExecutablePath, "goSCReginfo.xml")))
+                {
+                    RegInfoFile = Path.Combine(AppExecutablePath, "goSCReginfo.xml");
+                    IsRegAsAdmin = true;
+                }
+            }
         }
         public static bool MainAdvert { get; set; }
         public static bool AutoUpgrades { get; set; }
@@ -54,7 +64,7 @@ namespace Captures
         /// </summary>
         private static string _userRoamingFolder = Path.GetDirectoryName(System.Windows.Forms.Application.UserAppDataPath);
         /// <summary>
-        /// Default registration file in the roaming folder; the static constructor may redirect it
+        /// Default registration file in the roaming folder; the corporate edition may redirect it
         /// to the executable's folder.
         /// </summary>
         private            static string _regInfoFile    = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.UserAppDataPath), "goSCReginfo.xml");
@@ -77,7 +87,7 @@ namespace Captures
             set { _regInfoFile = value; }
         }
         /// <summary>
-        /// True only when the static constructor chose the registration file next to the
+        /// True only when the corporate edition chose the registration file next to the
         /// executable.
         /// </summary>
         public static bool  IsRegAsAdmin    { get; set; }
@@ -261,12 +271,14 @@ namespace Captures
         public static String HKLM_GetString(String path, String key)
         {
             // Returns the value cast to string, or an empty string when the subkey cannot be
-            // opened or reading throws.
+            // opened, the value is missing or reading throws.
             try
             {
-                RegistryKey rk = Registry.LocalMachine.OpenSubKey(path);
-                if (rk == null) return "";
-                return (String)rk.GetValue(key);
+                using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(path))
+                {
+                    if (rk == null) return "";
+                    return (String)rk.GetValue(key, "");
+                }
             }
             catch { return ""; }
         }
