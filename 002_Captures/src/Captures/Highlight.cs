@@ -67,6 +67,8 @@ namespace Captures
             cursor_graphic.FillRectangle(cursor_brush, cursor_rect);
             Cursor ret = new Cursor(cursor_bitmap.GetHicon());
             cursor_graphic.Dispose();
+            cursor_brush.Dispose();
+            cursor_bitmap.Dispose();
             return ret;
         }
 
