@@ -101,7 +101,7 @@ namespace Captures
             // The hooks are global, so moves and clicks anywhere on screen arrive here until a
             // click or Esc removes them.
             HookManager.MouseMove += HookManager_MouseMove;
-            HookManager.MouseDown += HookManager_MouseDwon;
+            HookManager.MouseDown += HookManager_MouseDown;
 
             //为了能截取第二个屏幕图像，加上一段代码
             int left = SystemInformation.VirtualScreen.Left;
@@ -149,7 +149,7 @@ namespace Captures
         /// an 800×600 bitmap. A click with no window found still closes with OK but leaves Image
         /// null.
         /// </summary>
-        private void HookManager_MouseDwon(object sender, MouseEventArgs e)
+        private void HookManager_MouseDown(object sender, MouseEventArgs e)
         {
             if (_hParentWindow != IntPtr.Zero)
             {
@@ -168,7 +168,7 @@ namespace Captures
             }
             // Unsubscribes before closing so the static hook events stop calling this form.
             HookManager.MouseMove -= HookManager_MouseMove;
-            HookManager.MouseDown -= HookManager_MouseDwon;
+            HookManager.MouseDown -= HookManager_MouseDown;
             Win32.ReleaseCapture();
             DialogResult = DialogResult.OK;
         }
@@ -260,7 +260,7 @@ namespace Captures
             {
                 _escaped = true;
                 HookManager.MouseMove -= HookManager_MouseMove;
-                HookManager.MouseDown -= HookManager_MouseDwon;
+                HookManager.MouseDown -= HookManager_MouseDown;
                 Win32.ReleaseCapture();
                 if (_hParentWindow != IntPtr.Zero)
                 {

@@ -35,13 +35,13 @@ namespace Captures
         public static string SaveAsFileName { get; set; }
         public static string UserId { get; set; }
         public static string GoScFile { get; set; }
-        private static string _edittion = "Standard";
+        private static string _edition = "Standard";
         public static string Edition
         {
-            get { return _edittion; }
+            get { return _edition; }
             set
             {
-                _edittion = value;
+                _edition = value;
                 // The static constructor has run before any caller can set the edition, so the
                 // corporate edition's registration file beside the executable is chosen here.
                 if (value == "Corporate" && File.Exists(Path.Combine(AppExecutablePath, "goSCReginfo.xml")))
