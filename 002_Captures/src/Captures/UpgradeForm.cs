@@ -60,7 +60,7 @@ namespace Captures
                 // Set flag for upgrade check:
                 if (_upgMgr.IsUpgradeAvailable == false)
                 {
-                    // Rest flsg on Settings class:
+                    // Reset flag on Settings class:
                     Properties.Settings.Default.UpgradeAvailable = false;
                     Properties.Settings.Default.Save();
 
@@ -91,9 +91,9 @@ namespace Captures
         }
 
         /// <summary>
-        /// Applies an upgrade in a headless manner
+        /// Checks for an upgrade in a headless manner and saves whether one is available
         /// </summary>
-        public static void Upgrade1()
+        public static void CheckForUpgradeHeadless()
         {
             // Get upgrade info object:
             _upgMgr = new UpgMgr();

@@ -1,5 +1,5 @@
 /*
- * DoWork only calls the static UpgradeForm.Upgrade1, and the class holds no state.
+ * DoWork only calls the static UpgradeForm.CheckForUpgradeHeadless, and the class holds no state.
  */
 using System.Windows.Forms;
 namespace Captures
@@ -8,7 +8,7 @@ namespace Captures
     {
         public void DoWork()
         {
-            UpgradeForm.Upgrade1();
+            UpgradeForm.CheckForUpgradeHeadless();
         }
     }
 }
