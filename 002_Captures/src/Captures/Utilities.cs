@@ -88,7 +88,6 @@ namespace Captures
 
             // Load the xml file to an XmlDocument
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(filePath);
 
